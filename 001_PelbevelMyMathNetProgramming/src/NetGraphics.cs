@@ -91,8 +91,8 @@ namespace Pelbevel.MyMath.NetProgramming {
 			_g = new SquareMatrixD(max+1);
 			_withArrow = edges.WithArrow;
 
-			// This constructor puts 0 on the diagonal, so the degree methods count each vertex's
-			// own diagonal cell once in OutDegree and once in InDegree.
+			// This constructor puts 0 on the diagonal; the degree methods pass over the diagonal
+			// cell.
 			for(int i=0;i<_g.Rows;i++) {
 				for(int j=0;j<_g.Cols;j++) {
 					if(i==j)
@@ -188,7 +188,7 @@ namespace Pelbevel.MyMath.NetProgramming {
 		public int OutDegree(int vetex) {
 			int sum = 0;
 			for(int j=0;j<_g.Cols;j++) {
-				if(!double.IsNaN(_g[vetex,j]))
+				if(j!=vetex && !double.IsNaN(_g[vetex,j]))
 					sum++;
 			}
 
@@ -203,7 +203,7 @@ namespace Pelbevel.MyMath.NetProgramming {
 		public int InDegree(int vetex) {
 			int sum = 0;
 			for(int j=0;j<_g.Cols;j++) {
-				if(!double.IsNaN(_g[j,vetex]))
+				if(j!=vetex && !double.IsNaN(_g[j,vetex]))
 					sum++;
 			}
 
@@ -226,16 +226,17 @@ namespace Pelbevel.MyMath.NetProgramming {
 		/// </summary>
 		/// <returns>如果是欧拉图，则返回 true，否则返回 false</returns>
 		public bool IsEuler() {
-			// Euler test: when _withArrow is true every vertex needs an even total degree,
-			// otherwise every vertex needs in-degree equal to out-degree.
+			// Euler test: when _withArrow is true every vertex needs in-degree equal to
+			// out-degree, otherwise every vertex needs an even number of edges; the matrix of an
+			// undirected graph holds both directions of each edge, so that is its out-degree.
 			if(_withArrow) {
 				for(int i=0;i<_g.Rows;i++) {
-					if(Degree(i)%2 == 1)
+					if(InDegree(i) != OutDegree(i))
 						return false;
 				}
 			} else {
 				for(int i=0;i<_g.Rows;i++) {
-					if(InDegree(i) != OutDegree(i))
+					if(OutDegree(i)%2 == 1)
 						return false;
 				}
 			}
@@ -331,9 +332,10 @@ namespace Pelbevel.MyMath.NetProgramming {
 			int	cur = dest;									// 当前顶点从终点开始
 			int	count = ApexCount;
 			
-			// The route is rebuilt backwards from dest, stepping to any j whose distance plus the
-			// edge weight equals the current distance exactly; with floating weights an exact
-			// match is needed for a step to be found.
+			// The route is rebuilt backwards from dest, stepping to any j other than cur (its
+			// diagonal 0 would match itself) whose distance plus the edge weight equals the
+			// current distance exactly; with floating weights an exact match is needed for a step
+			// to be found.
 			double [] len = MinRoadLength(src);
 
 			Edges		res = new Edges(true);
@@ -342,7 +344,7 @@ namespace Pelbevel.MyMath.NetProgramming {
 			// loop ends without reaching src, no route exists.
 			for(i=0;i<count;i++) {							// 至多 count 次就可以了
 				for(int j=0;j<count;j++) {
-					if(!double.IsNaN(len[j]) && !double.IsNaN(_g[j,cur]) &&
+					if(j!=cur && !double.IsNaN(len[j]) && !double.IsNaN(_g[j,cur]) &&
 						len[j]+_g[j,cur] == len[cur]) {
 						Edge	e = new Edge();
 						e.Src = j;
@@ -531,12 +533,12 @@ namespace Pelbevel.MyMath.NetProgramming {
 					// The maximum flow is taken as flow leaving s minus flow entering s.
 					double sum = 0.0;
 
-					for(i=0;i<flow.Length;i++) {
+					for(i=0;i<ApexCount;i++) {
 						if(!double.IsNaN(flow.WeightOfEdge(s,i)))
 							sum += flow.WeightOfEdge(s,i);
 					}
 					
-					for(i=0;i<flow.Length;i++) {
+					for(i=0;i<ApexCount;i++) {
 						if(!double.IsNaN(flow.WeightOfEdge(i,s)))
 							sum -= flow.WeightOfEdge(i,s);
 					}
@@ -695,8 +697,8 @@ namespace Pelbevel.MyMath.NetProgramming {
 					for(j=0;j<ApexCount;j++) {
 						// An edge is critical when both ends have no slack (earliest equals
 						// latest) and its weight exactly fills the gap between their earliest
-						// times.
-						if(!double.IsNaN(_g[i,j]) && 
+						// times; the diagonal is no edge.
+						if(i!=j && !double.IsNaN(_g[i,j]) && 
 							!double.IsNaN(lateTime[j]) && !double.IsNaN(earlyTime[j]) &&
 							earlyTime[i] == lateTime[i] && earlyTime[j] == lateTime[j] &&
 							_g[i,j] == (earlyTime[j] - earlyTime[i]) ) {

@@ -910,6 +910,23 @@ namespace Pelbevel.MyApp.NetProgramming
 		#region --- Entry Point, FORM Methods ---
 
 		/// <summary>
+		/// start a new untitled network
+		/// </summary>
+		private void init()
+		{
+			data=new NetData(this);
+			tempLine=new ArrayList();
+			fileName=GetCurrentDirectory()+"\\unknown.xml";
+			curEdgeRow=-1;
+
+			// bind the grids to the new tables
+			gridApexes.DataSource=data.GetTable("Apexes");
+			gridEdges.DataSource=data.GetTable("Edges");
+
+			statusBar1.Panels[0].Text=fileName;
+		}
+
+		/// <summary>
 		/// Main routine,program enter point
 		/// </summary>
 		[STAThread]
@@ -1857,7 +1874,7 @@ namespace Pelbevel.MyApp.NetProgramming
 		private string GetCurrentDirectory()
 		{
 			string fileName=System.Windows.Forms.Application.ExecutablePath;
-			int pos=fileName.LastIndexOf("\\");			
+			int pos=fileName.LastIndexOf(Path.DirectorySeparatorChar);			
 			return fileName.Substring(0,pos);
 		}
 
@@ -2311,7 +2328,7 @@ namespace Pelbevel.MyApp.NetProgramming
 			p1.StartInfo.FileName="iexplore.exe";
 			// The help file is found relative to the executable's folder, in a Doc folder next to
 			// it.
-			int pos=path.LastIndexOf("\\",path.Length-1);//find the rightest "\"
+			int pos=path.LastIndexOf(Path.DirectorySeparatorChar,path.Length-1);//find the rightest directory separator
 			p1.StartInfo.Arguments=path.Substring(0,pos+1)+"..\\Doc\\NPHelpEnglish.htm";
 			p1.Start();
 		}

@@ -22,6 +22,84 @@ namespace Pelbevel.MyApp.NetProgramming
 		private int _leftMargin;
 		private Form1 _owner;
 
+		//生成一个空的网络，参数与窗口初始的状态相同
+		public NetData(Form1 owner)
+		{
+			_owner=owner;
+			_ds=new DataSet("NetData");
+
+			//参数表，只有一行
+			DataTable t=_ds.Tables.Add("Parameters");
+			foreach(string name in new string[]{"Modified","withArrow","ShowApexString","ShowEdgeString","ShowResult"})
+				t.Columns.Add(name,typeof(bool));
+			foreach(string name in new string[]{"PushedButton","ApexIDToMove","width","height","CurApexS","CurApexT","StartApexID","EndApexID"})
+				t.Columns.Add(name,typeof(int));
+			t.Rows.Add(new object[]{false,true,true,true,true,
+				(int)PushedButton.none,0,owner.PictureWidth,owner.PictureHeight,0,0,0,0});
+
+			//顶点表，ID从1开始
+			t=_ds.Tables.Add("Apexes");
+			AddIDColumn(t,"ApexID");
+			t.Columns.Add("x",typeof(int));
+			t.Columns.Add("y",typeof(int));
+
+			//边表
+			t=_ds.Tables.Add("Edges");
+			AddIDColumn(t,"EdgeID");
+			t.Columns.Add("Src",typeof(int));
+			t.Columns.Add("Dest",typeof(int));
+			t.Columns.Add("Weight",typeof(double));
+			t.Columns.Add("Weight1",typeof(double));
+
+			//拐点表，按顺序存放每条边的拐点
+			t=_ds.Tables.Add("Points");
+			t.Columns.Add("EdgeID",typeof(int));
+			t.Columns.Add("x",typeof(int));
+			t.Columns.Add("y",typeof(int));
+			_ds.Relations.Add("FK_Edge_Points",_ds.Tables["Edges"].Columns["EdgeID"],t.Columns["EdgeID"]);
+
+			//结果表头，只有一行
+			t=_ds.Tables.Add("ResultHeader");
+			t.Columns.Add("ResultType",typeof(int));
+			t.Columns.Add("Calculated",typeof(bool));
+			t.Columns.Add("TotalValue1",typeof(double));
+			t.Columns.Add("TotalValue2",typeof(double));
+			t.Rows.Add(new object[]{(int)NPResultType.Unknown,false,0.0,0.0});
+
+			//结果中的顶点和边
+			t=_ds.Tables.Add("ResultApexes");
+			t.Columns.Add("ApexID",typeof(int));
+			t.Columns.Add("Result1",typeof(double));
+			t.Columns.Add("Result2",typeof(double));
+			foreach(string name in new string[]{"ResultEdges1","ResultEdges2"})
+			{
+				t=_ds.Tables.Add(name);
+				t.Columns.Add("EdgeID",typeof(int));
+				t.Columns.Add("Result",typeof(double));
+			}
+
+			SetAllow();
+		}
+
+		//加入一个从1开始自动增加的ID列
+		private void AddIDColumn(DataTable t,string name)
+		{
+			DataColumn c=t.Columns.Add(name,typeof(int));
+			c.AutoIncrement=true;
+			c.AutoIncrementSeed=1;
+		}
+
+		//向表中加入一行。Mono 的 DataGrid 在不允许新行的空表中加入第一行时会失去当前单元格，
+		//以后再也不能选中其它单元格，所以这时暂时允许新行
+		private void AddRow(DataTable t,DataRow r)
+		{
+			bool allowNew=t.DefaultView.AllowNew;
+			if(t.Rows.Count==0)
+				t.DefaultView.AllowNew=true;
+			t.Rows.Add(r);
+			t.DefaultView.AllowNew=allowNew;
+		}
+
 		private void SetAllow()
 		{
 			_ds.Tables["Parameters"].DefaultView.AllowDelete=false;
@@ -117,7 +195,7 @@ namespace Pelbevel.MyApp.NetProgramming
 			DataRow r=_ds.Tables["Apexes"].NewRow();
 			r["x"]=x;
 			r["y"]=y;
-			_ds.Tables["Apexes"].Rows.Add(r);
+			AddRow(_ds.Tables["Apexes"],r);
 			Modified=true;
 			ClearResult();
 			//返回新的顶点的ID
@@ -164,7 +242,7 @@ namespace Pelbevel.MyApp.NetProgramming
 			r["Dest"]=apexT;
 			r["Weight"]=w;
 			r["Weight1"]=0;
-			_ds.Tables["Edges"].Rows.Add(r);
+			AddRow(_ds.Tables["Edges"],r);
 			Modified=true;
 			ClearResult();
 			
@@ -1003,7 +1081,7 @@ namespace Pelbevel.MyApp.NetProgramming
 			NetGraphics graphics=this.ToGraphics();
 			Edges edges=new Edges(WithArrow);
 			//去分析
-			bool r=graphics.MinGeneratingTree(ref edges);
+			bool r=graphics.MinGeneratingTree(out edges);
 			//如果分析不成功，则返回
 			if(r==false)return false;
 			//如果分析成功，则写到数据库
@@ -1093,7 +1171,7 @@ namespace Pelbevel.MyApp.NetProgramming
 			Edges edgesInMinCut=new Edges(WithArrow);
 			Edges edgesWithFlow=new Edges(WithArrow);
 			//求得最大流
-			double f=graphics.GetMaxFlow(startApex,endApex,ref edgesInMinCut,ref edgesWithFlow);
+			double f=graphics.GetMaxFlow(startApex,endApex,out edgesInMinCut,out edgesWithFlow);
 			//保存到数据库中去
 			ClearResult();
 			ConvertEdges(edgesInMinCut,"ResultEdges1");
@@ -1119,7 +1197,7 @@ namespace Pelbevel.MyApp.NetProgramming
 			Edges edgesInRoad=new Edges(WithArrow);
 			// If the analysis fails, the method returns before ClearResult, so the previous result
 			// and its Calculated flag are left untouched.
-			bool r=graphics.StartTime(startApex,endApex,ref earliestStart,ref lastestStart,ref edgesInRoad);
+			bool r=graphics.StartTime(startApex,endApex,out earliestStart,out lastestStart,out edgesInRoad);
 			if(r==false)return false;
 			ClearResult();
 			for(int i=0;i<earliestStart.Length;i++)
