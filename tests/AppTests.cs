@@ -206,6 +206,7 @@ public class AppTests {
 		Assert.Equal(2.5, data.GetTable("Edges").Select("Src=2 and Dest=1")[0]["Weight"]);
 		Assert.Single(data.GetTable("Edges").Select("Src=4 and Dest=2")[0].GetChildRows("FK_Edge_Points"));
 		Assert.False(data.WithArrow);
+		Assert.False(data.GetTable("Edges").DefaultView.AllowNew);	// the grids still add no rows
 		Assert.Equal(4, data.EndApexID);
 		Assert.True(data.Calculated);
 		Assert.Equal(NPResultType.MinRoad, data.ResultType);
@@ -260,6 +261,24 @@ public class AppTests {
 		Form1 f = Network(true, "1 4 5", "3 4 4", "2 3 1");
 		Run(f, d => d.GetMaxFlow());
 		Assert.Equal(5.0, Data(f).ResultValue1);
+	}
+
+	[Fact]
+	public void PrintingTilesALargeNetworkOverPages() {
+		Form1 f = Network(true, "1 4 1");
+		Tool(f, "btnMoveApex");
+		Click(f, 200, 150);
+		Click(f, 1300, 900);					// the frame is now 50..1300 by 50..900
+		int pages = 0;
+		System.Drawing.Printing.PrintPageEventArgs e;
+		using(System.Drawing.Bitmap page = new System.Drawing.Bitmap(700, 900))
+			do {
+				e = new System.Drawing.Printing.PrintPageEventArgs(System.Drawing.Graphics.FromImage(page),
+					new System.Drawing.Rectangle(50, 50, 600, 800), new System.Drawing.Rectangle(0, 0, 700, 900), null);
+				Call(f, "pd_PrintPage", null, e);
+				pages++;
+			} while(e.HasMorePages && pages < 10);
+		Assert.Equal(6, pages);					// 3 pages across, 2 down
 	}
 
 	[Fact]

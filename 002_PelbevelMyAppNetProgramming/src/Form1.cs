@@ -2329,7 +2329,8 @@ namespace Pelbevel.MyApp.NetProgramming
 			// The help file is found relative to the executable's folder, in a Doc folder next to
 			// it.
 			int pos=path.LastIndexOf(Path.DirectorySeparatorChar,path.Length-1);//find the rightest directory separator
-			p1.StartInfo.Arguments=path.Substring(0,pos+1)+"..\\Doc\\NPHelpEnglish.htm";
+			// quoted, so that spaces and "\\" in the path reach the browser whole
+			p1.StartInfo.Arguments="\""+path.Substring(0,pos+1)+"..\\Doc\\NPHelpEnglish.htm\"";
 			p1.Start();
 		}
 

@@ -1347,6 +1347,7 @@ namespace Pelbevel.MyApp.NetProgramming
 			// Save writes that schema with WriteSchema, so the two go together.
 			_ds=new DataSet();
 			_ds.ReadXml(fileName,XmlReadMode.ReadSchema);
+			SetAllow();
 			Modified=false;
 		}
 
