@@ -135,7 +135,6 @@ namespace Pelbevel.MyApp.NetProgramming
 		{
 			((Form1)this.Owner).setPictureSize((int)numWidth.Value,(int)numHeight.Value);
 			this.DialogResult=DialogResult.OK;
-			Close();
 		}
 	}
 }
