@@ -2090,6 +2090,9 @@ namespace Pelbevel.MyApp.NetProgramming
 			curPageCol=0;
 			
 			PrintPreviewDialog ppd=new PrintPreviewDialog();
+			// Mono's PrintPreviewControl gives pd its own preview controller and never puts the old
+			// one back, so Print and the next preview would go to this closed preview.
+			System.Drawing.Printing.PrintController controller=pd.PrintController;
 			ppd.Document=pd;
 			try
 			{
@@ -2099,6 +2102,7 @@ namespace Pelbevel.MyApp.NetProgramming
 			{
 				MessageBox.Show(ex.Message);
 			}
+			pd.PrintController=controller;
 		}
 
 		/// <summary>
