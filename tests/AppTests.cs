@@ -264,6 +264,18 @@ public class AppTests {
 	}
 
 	[Fact]
+	public void MaxFlowWithoutDirectionRunsEitherWayAlongAnEdge() {
+		// the square 1-2 (3), 2-3 (4), 3-4 (5), 4-1 (6) from 1 to 3: 3 over apex 2, 5 over apex 4
+		Form1 f = Network(false, "1 2 3", "2 3 4", "3 4 5", "4 1 6");
+		Tool(f, "btnEndApex");
+		Click(f, 100, 150);
+		Run(f, d => d.GetMaxFlow());
+		Assert.Equal(8.0, Data(f).ResultValue1);
+		Assert.Equal(8.0, Data(f).ResultValue2);		// the cut 1-2, 4-3, each edge once
+		Assert.Equal("(1,2,3)\r\n(1,4,5)\r\n(2,3,3)\r\n(4,3,5)\r\n", Data(f).ResultEdges1ToString());
+	}
+
+	[Fact]
 	public void PrintingTilesALargeNetworkOverPages() {
 		Form1 f = Network(true, "1 4 1");
 		Tool(f, "btnMoveApex");

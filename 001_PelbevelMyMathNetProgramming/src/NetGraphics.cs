@@ -438,8 +438,11 @@ namespace Pelbevel.MyMath.NetProgramming {
 		/// <param name="shears">流向中的割边集</param>
 		/// <returns>最大流量</returns>
 		public double GetMaxFlow(int s,int t,out Edges flow,out Edges shears) {
-			// Flow starts as a copy of every edge set to zero flow.
-			flow = new Edges(this);
+			// Flow starts as a copy of every arc set to zero flow; an edge without arrow is taken as
+			// two arcs, so that it can carry flow either way.
+			NetGraphics arcs = new NetGraphics(this);
+			arcs._withArrow = true;
+			flow = new Edges(arcs);
 			shears = new Edges(_withArrow);
 
 			for(int i=0;i<flow.Length;i++) {
@@ -541,6 +544,23 @@ namespace Pelbevel.MyMath.NetProgramming {
 					for(i=0;i<ApexCount;i++) {
 						if(!double.IsNaN(flow.WeightOfEdge(i,s)))
 							sum -= flow.WeightOfEdge(i,s);
+					}
+
+					// An edge without arrow is given back once, in the way its flow goes, with the
+					// difference of the flows on its two arcs.
+					if(!_withArrow) {
+						Edges net = new Edges(false);
+						for(i=0;i<flow.Length;i++) {
+							double back = flow.WeightOfEdge(flow[i].Dest,flow[i].Src);
+							if(flow[i].weight>back || flow[i].weight==back && flow[i].Src<flow[i].Dest) {
+								Edge e = new Edge();
+								e.Src = flow[i].Src;
+								e.Dest = flow[i].Dest;
+								e.weight = flow[i].weight-back;
+								net.Add(e);
+							}
+						}
+						flow = net;
 					}
 
 					return sum;
