@@ -163,6 +163,24 @@ public class AppTests {
 	}
 
 	[Fact]
+	public void SelectingAfterTheCurrentLastRowOfAGridIsRemoved() {
+		Form1 f = Network(true, "1 2 1", "2 3 1");
+		DataGrid apexes = Get<DataGrid>(f, "gridApexes"), edges = Get<DataGrid>(f, "gridEdges");
+		Tool(f, "btnSelect");
+		Click(f, 150, 50);
+		Click(f, 100, 150);							// the edge 2 -> 3, last in its grid
+		Press(f, "btnDrawRemove");
+		Click(f, 50, 50);
+		Click(f, 150, 50);
+		Assert.Equal(0, edges.CurrentRowIndex);			// the edge 1 -> 2
+		Press(f, "btnDrawRemove");
+		Click(f, 200, 150);							// the apex 4, last in its grid
+		Press(f, "btnDrawRemove");
+		Click(f, 150, 50);
+		Assert.Equal(1, apexes.CurrentRowIndex);		// the apex 2
+	}
+
+	[Fact]
 	public void StartAndEndApexesAreSetAndARightClickClearsThem() {
 		Form1 f = Network(true);
 		Assert.Equal(1, Data(f).StartApexID);

@@ -1219,6 +1219,13 @@ namespace Pelbevel.MyApp.NetProgramming
 			// delete an arc or an apex
 			else if (btnSelect.Pushed && e.Button==btnDrawRemove)
 			{
+				// Mono's DataGrid keeps the number of its current row when that row is deleted, and
+				// setting CurrentRowIndex later repaints the row that is gone; so both grids go to
+				// their first row, which stays while any row does (an empty grid takes none)
+				if (data.ApexCount>0)
+					gridApexes.CurrentRowIndex=0;
+				if (data.EdgeCount>0)
+					gridEdges.CurrentRowIndex=0;
 				// if only single apex is selected, remove it
 				if (data.CurApexS>0 && data.CurApexT==0) 
 				{
