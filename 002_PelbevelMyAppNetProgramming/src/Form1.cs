@@ -1221,7 +1221,7 @@ namespace Pelbevel.MyApp.NetProgramming
 			{
 				// Mono's DataGrid keeps the number of its current row when that row is deleted, and
 				// setting CurrentRowIndex later repaints the row that is gone; so both grids go to
-				// their first row, which stays while any row does (an empty grid takes none)
+				// their first row, which stays while any row does (an empty grid takes none).
 				if (data.ApexCount>0)
 					gridApexes.CurrentRowIndex=0;
 				if (data.EdgeCount>0)
