@@ -58,6 +58,25 @@ public class LibraryTests {
 		Assert.Equal(0, road[2].Src);
 		Assert.Throws<MyMathException>(() => Directed().MinRoad(3, 0));
 		Assert.Throws<MyMathException>(() => new NetGraphics("0 -1\n-1 0", true).MinRoadLength(0));
+
+		NetGraphics nanDiagonal = new NetGraphics("NaN 4 1\nNaN NaN NaN\nNaN 2 NaN", true);	// as the class comment has it
+		Assert.Equal(new double[] {0, 3, 1}, nanDiagonal.MinRoadLength(0));
+		Assert.Equal(2, nanDiagonal.MinRoad(0, 1).Length);
+	}
+
+	[Fact]
+	public void GetMaxFlowGivesFlowBackAlongAnArc() {
+		// 0 -> 3 -> 1 -> 5 comes first; 0 -> 4 -> 1 then moves the unit on 3 -> 1 to 3 -> 2 -> 5
+		NetGraphics g = new NetGraphics(
+			"0 NaN NaN 1 4 NaN\n" +
+			"NaN 0 NaN NaN NaN 1\n" +
+			"NaN NaN 0 NaN NaN 2\n" +
+			"NaN 1 2 0 NaN NaN\n" +
+			"NaN 2 NaN NaN 0 NaN\n" +
+			"NaN NaN NaN NaN NaN 0", true);
+		Edges flow, shears;
+		Assert.Equal(2.0, g.GetMaxFlow(0, 5, out flow, out shears));
+		Assert.Equal(0.0, flow.WeightOfEdge(3, 1));
 	}
 
 	[Fact]
@@ -72,6 +91,23 @@ public class LibraryTests {
 		Assert.Equal(4, key.Length);				// every edge but 2 -> 1 is tight
 		Assert.False(new NetGraphics("0 1\n1 0", false).StartTime(0, 1, out early, out late, out key));
 		Assert.False(new NetGraphics("0 1\n1 0", true).StartTime(0, 1, out early, out late, out key));	// a loop
+
+		// 9 apexes, each i -> i+1 and i -> i+2 of 1: 34 routes to the last, no loop
+		string ladder = "";
+		for(int i=0;i<9;i++) {
+			for(int j=0;j<9;j++)
+				ladder += (j==i ? "0" : j==i+1 || j==i+2 ? "1" : N) + " ";
+			ladder += "\n";
+		}
+		Assert.True(new NetGraphics(ladder, true).StartTime(0, 8, out early, out late, out key));
+		Assert.Equal(8.0, early[8]);
+		Assert.Equal(8, key.Length);
+
+		// the loop 1 <-> 2 leads to 3 but can't be reached from 0
+		NetGraphics loop = new NetGraphics("0 NaN NaN 1\nNaN 0 1 NaN\nNaN 1 0 1\nNaN NaN NaN 0", true);
+		System.Threading.Tasks.Task<bool> run = System.Threading.Tasks.Task.Run(() => loop.StartTime(0, 3, out early, out late, out key));
+		Assert.True(run.Wait(10000));
+		Assert.False(run.Result);
 	}
 
 	static Edge E(int s, int d, double w) {
@@ -102,5 +138,20 @@ public class LibraryTests {
 		Assert.False(directed.InLoop(0));
 		directed.Add(E(2, 0, 5));
 		Assert.True(directed.InLoop(0));
+	}
+
+	[Fact]
+	public void EdgesConnectivityAndWeightsEitherWayWithoutArrow() {
+		Edges edges = new Edges(false);
+		edges.Add(E(1, 2, 1));
+		edges.Add(E(3, 4, 1));
+		Assert.False(edges.IsConnected());
+		edges.Add(E(4, 2, 5));						// 3-4 reaches 1-2 only through this later edge
+		Assert.True(edges.IsConnected());
+		Assert.True(new Edges(true).IsConnected());
+
+		Assert.Equal(1.0, edges.WeightOfEdge(2, 1));
+		Assert.True(edges.SetEdgeWeight(2, 4, 6));
+		Assert.Equal(6.0, edges.WeightOfEdge(4, 2));
 	}
 }

@@ -271,17 +271,24 @@ namespace Pelbevel.MyMath.NetProgramming {
 
 			// 标记是否已检查过该结点了。
 			bool[]	flags = new bool[all.Length];
-			// With no edges, all is empty and this line throws.
-			flags[0] = true;
+			// With no edges there is no vertex, and so none that is cut off.
+			if(all.Length>0)
+				flags[0] = true;
 
 			// 对每一条边去找每一个顶点与其相邻的顶点
-			for(int i=0;i<_edges.Count;i++) {
-				Edge	e = (Edge)_edges[i];
-				for(int k=0;k<all.Length;k++) {
-					// 如果找到了与顶点 all[k] 相邻的端点。
-					if(all[k] == e.Src || all[k] == e.Dest) {
-						// 则检查的顶点中都会查到
-						flags[k] = true;	// all[k] 已经在边集中了。
+			// An edge marks its ends only when one of them is marked already; each round over the
+			// edges marks at least one more vertex while any can be reached, so all.Length rounds
+			// reach them all.
+			for(int n=0;n<all.Length;n++) {
+				for(int i=0;i<_edges.Count;i++) {
+					Edge	e = (Edge)_edges[i];
+					bool	near = flags[Array.IndexOf(all,e.Src)] || flags[Array.IndexOf(all,e.Dest)];
+					for(int k=0;k<all.Length;k++) {
+						// 如果找到了与顶点 all[k] 相邻的端点。
+						if(near && (all[k] == e.Src || all[k] == e.Dest)) {
+							// 则检查的顶点中都会查到
+							flags[k] = true;	// all[k] 已与第一个顶点相连了。
+						}
 					}
 				}
 			}
@@ -303,7 +310,8 @@ namespace Pelbevel.MyMath.NetProgramming {
 		public	double	WeightOfEdge(int src,int dest) {
 			for(int i=0;i<this.Length;i++) {
 				Edge	edge = (Edge)_edges[i];
-				if(edge.Src == src && edge.Dest == dest) {
+				// 无向的边集中二顶点的顺序不论
+				if(edge.Src == src && edge.Dest == dest || !_withArrow && edge.Src == dest && edge.Dest == src) {
 					return edge.weight;
 				}
 			}
@@ -311,13 +319,13 @@ namespace Pelbevel.MyMath.NetProgramming {
 		}
 
 		/// <summary>
-		/// Changes the weight of the first edge matching src-&gt;dest in that exact order; returns
-		/// false when no such edge exists.
+		/// Changes the weight of the first edge matching src-&gt;dest, in either order when the set
+		/// has no arrows; returns false when no such edge exists.
 		/// </summary>
 		public bool	SetEdgeWeight(int src,int dest,double w) {
 			for(int i=0;i<this.Length;i++) {
 				Edge	edge = (Edge)_edges[i];
-				if(edge.Src == src && edge.Dest == dest) {
+				if(edge.Src == src && edge.Dest == dest || !_withArrow && edge.Src == dest && edge.Dest == src) {
 					edge.weight = w;
 					return true;
 				}

@@ -382,8 +382,8 @@ namespace Pelbevel.MyMath.NetProgramming {
 			// 首先将 newLen 长度设为 src 到其它各顶点的长度
 			for(j=0;j<count;j++) {
 				// Starting distances are the direct edge weights from src; NaN means not reached
-				// yet, and newLen[src] starts at the diagonal value.
-				newLen[j] = _g[src,j];
+				// yet, and newLen[src] starts at 0 whether the diagonal holds 0 or NaN.
+				newLen[j] = j==src ? 0.0 : _g[src,j];
 				oldLen[j] = newLen[j];
 			}
 				
@@ -586,7 +586,8 @@ namespace Pelbevel.MyMath.NetProgramming {
 					if(dir) {
 						flow.SetEdgeWeight(j0,cur,f1+d[t]);
 					} else {
-						flow.SetEdgeWeight(j0,cur,f1-d[t]);
+						// cur was reached backward along the arc cur->j0, so that arc gives flow back
+						flow.SetEdgeWeight(cur,j0,flow.WeightOfEdge(cur,j0)-d[t]);
 					}
 					cur = j0;
 				}
@@ -666,9 +667,11 @@ namespace Pelbevel.MyMath.NetProgramming {
 							earlyTime[j] = Math.Max(earlyTime[j],_g[apex,j] + earlyTime[apex]);
 
 						// A vertex already waiting is not pushed twice; it picks up the raised
-						// time when it is popped.
+						// time when it is popped. Vertices wait in the order they come, so an
+						// acyclic graph takes at most ApexCount*ApexCount pops, while a loop
+						// keeps pushing until the counter runs out.
 						if(!InStack(stack,j))
-							stack.Insert(0,j);
+							stack.Add(j);
 					}
 				}
 			}
@@ -682,8 +685,17 @@ namespace Pelbevel.MyMath.NetProgramming {
 
 			stack.Insert(0,dest);
 
+			// The same counter finds a loop among the vertices that lead to dest.
+			count = ApexCount*ApexCount;
+
 			// 求得最晚开工时间
 			while(stack.Count>0) {
+				count--;							// 计数器减一
+
+				if(count<0) {						// 如果该值为负则说明存在着回路
+					return false;
+				}
+
 				apex = (int)stack[0];				// 取得一个顶点
 				stack.RemoveAt(0);
 
@@ -697,7 +709,7 @@ namespace Pelbevel.MyMath.NetProgramming {
 							lateTime[j] = Math.Min(lateTime[j],lateTime[apex] - _g[j,apex]);
 
 						if(!InStack(stack,j))
-							stack.Insert(0,j);
+							stack.Add(j);
 					}
 				}
 			}
