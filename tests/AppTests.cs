@@ -44,6 +44,25 @@ public class AppTests {
 		Call(f, "toolBar1_ButtonClick", null, new ToolBarButtonClickEventArgs(b));
 	}
 
+	// The modal dialogs that come next are answered with these buttons, in turn, from a timer that
+	// ticks inside their message loops; a file dialog takes the name set beforehand.
+	static void Answer(params string[] buttons) {
+		int next = 0;
+		Timer timer = new Timer();
+		timer.Interval = 100;
+		timer.Tick += delegate {
+			foreach(Form dialog in Application.OpenForms)
+				foreach(Control c in dialog.Controls)
+					if(dialog.Modal && c is Button && c.Text.Replace("&", "") == buttons[next]) {
+						if(++next == buttons.Length)
+							timer.Stop();
+						((Button)c).PerformClick();
+						return;
+					}
+		};
+		timer.Start();
+	}
+
 	static void Click(Form1 f, int x, int y, MouseButtons button = MouseButtons.Left) {
 		Call(f, "pictureBox1_MouseDown", null, new MouseEventArgs(button, 1, x, y, 0));
 	}
@@ -137,6 +156,20 @@ public class AppTests {
 		Table(f, "Edges").Rows[0]["Weight"] = 9.0;
 		grid.CurrentRowIndex = 2;							// leaving it copies its weight
 		Assert.Equal(9.0, Table(f, "Edges").Select("Src=2 and Dest=1")[0]["Weight"]);
+
+		// the last row is left for good when both arcs of 2-3 are removed with direction on
+		grid.CurrentRowIndex = 3;
+		Press(f, "btnWithArrow");
+		Tool(f, "btnSelect");
+		Click(f, 150, 50);
+		Click(f, 100, 150);
+		Press(f, "btnDrawRemove");
+		Click(f, 100, 150);
+		Click(f, 150, 50);
+		Press(f, "btnDrawRemove");
+		Press(f, "btnWithArrow");
+		grid.CurrentRowIndex = 1;
+		Assert.Equal(2, Table(f, "Edges").Rows.Count);
 	}
 
 	[Fact]
@@ -196,6 +229,23 @@ public class AppTests {
 	}
 
 	[Fact]
+	public void CancelAtTheSaveQuestionKeepsTheNetwork() {
+		Form1 f = Network(true);
+		Answer("Cancel");
+		Press(f, "btnNew");
+		Assert.Equal(4, Data(f).ApexCount);
+		Answer("Cancel");
+		f.Close();
+		Assert.False(f.IsDisposed);
+		Answer("Yes", "Cancel");					// and no file chosen to save to
+		f.Close();
+		Assert.False(f.IsDisposed);
+		Answer("No");
+		f.Close();
+		Assert.True(f.IsDisposed);
+	}
+
+	[Fact]
 	public void DisplayTogglesGoIntoTheNetwork() {
 		Form1 f = new Form1();
 		Press(f, "btnShowApexString");
@@ -230,6 +280,34 @@ public class AppTests {
 		Assert.Equal(NPResultType.MinRoad, data.ResultType);
 		Assert.Equal(2.5, data.ResultValue1);
 		Assert.Equal(5, data.AddApexByCoordinate(300, 300));	// IDs go on after the saved ones
+	}
+
+	[Fact]
+	public void OpenSizesTheScrollBarsAndAFileThatIsNoNetworkKeepsTheOneInHand() {
+		Form1 f = Network(true);
+		HScrollBar bar = Get<HScrollBar>(f, "ScrollBarX");
+		Call(f, "Form1_Resize", null, EventArgs.Empty);
+		int fits = bar.Maximum;
+		Call(f, "Form1_Resize", null, EventArgs.Empty);
+		Assert.Equal(fits, bar.Maximum);				// a picture that fits keeps its range
+		f.setPictureSize(1500, 1200);
+		string file = Path.Combine(Path.GetTempPath(), "large-" + Guid.NewGuid() + ".np");
+		Call(f, "SaveAs", file);
+
+		Form1 g = Network(true);
+		Data(g).Modified = false;
+		Get<OpenFileDialog>(g, "openFileDialog1").FileName = file;
+		Answer("Open");
+		Call(g, "menuOpen_Click", null, EventArgs.Empty);
+		Assert.Equal(1500, g.PictureWidth);
+		Assert.Equal(bar.Maximum, Get<HScrollBar>(g, "ScrollBarX").Maximum);
+
+		File.WriteAllText(file, "no network");
+		Answer("Open", "OK");
+		Call(g, "menuOpen_Click", null, EventArgs.Empty);
+		File.Delete(file);
+		Assert.Equal(4, Data(g).ApexCount);
+		Assert.Same(Data(g).GetTable("Edges"), Get<DataGrid>(g, "gridEdges").DataSource);
 	}
 
 	[Fact]
@@ -299,16 +377,19 @@ public class AppTests {
 		Tool(f, "btnMoveApex");
 		Click(f, 200, 150);
 		Click(f, 1300, 900);					// the frame is now 50..1300 by 50..900
-		int pages = 0;
-		System.Drawing.Printing.PrintPageEventArgs e;
-		using(System.Drawing.Bitmap page = new System.Drawing.Bitmap(700, 900))
-			do {
-				e = new System.Drawing.Printing.PrintPageEventArgs(System.Drawing.Graphics.FromImage(page),
-					new System.Drawing.Rectangle(50, 50, 600, 800), new System.Drawing.Rectangle(0, 0, 700, 900), null);
-				Call(f, "pd_PrintPage", null, e);
-				pages++;
-			} while(e.HasMorePages && pages < 10);
-		Assert.Equal(6, pages);					// 3 pages across, 2 down
+		// a preview, then a print from its button, which sets no page back
+		for(int run=0;run<2;run++) {
+			int pages = 0;
+			System.Drawing.Printing.PrintPageEventArgs e;
+			using(System.Drawing.Bitmap page = new System.Drawing.Bitmap(700, 900))
+				do {
+					e = new System.Drawing.Printing.PrintPageEventArgs(System.Drawing.Graphics.FromImage(page),
+						new System.Drawing.Rectangle(50, 50, 600, 800), new System.Drawing.Rectangle(0, 0, 700, 900), null);
+					Call(f, "pd_PrintPage", null, e);
+					pages++;
+				} while(e.HasMorePages && pages < 10);
+			Assert.Equal(6, pages);				// 3 pages across, 2 down
+		}
 	}
 
 	[Fact]

@@ -987,6 +987,11 @@ namespace Pelbevel.MyApp.NetProgramming
 			{
 				ScrollBarX.Maximum=pictureBox1.Width-panelPicture.Width;
 			}
+			else
+			{
+				// a picture that fits the panel gives no range of its own
+				ScrollBarX.Maximum=0;
+			}
 			// The width of the other scroll bar is added so that the last strip of the picture,
 			// hidden behind that bar, can still be scrolled into view.
 			ScrollBarX.Maximum += ScrollBarY.Width;
@@ -1003,6 +1008,10 @@ namespace Pelbevel.MyApp.NetProgramming
 			if (pictureBox1.Height-panelPicture.Height>0)
 			{
 				ScrollBarY.Maximum=pictureBox1.Height-panelPicture.Height;
+			}
+			else
+			{
+				ScrollBarY.Maximum=0;
 			}
 			ScrollBarY.Maximum +=ScrollBarX.Height;
 
@@ -1367,6 +1376,12 @@ namespace Pelbevel.MyApp.NetProgramming
 							data.CurApexT=apexIndex;
 							gridEdges.CurrentRowIndex=edgeIndex;
 						}
+						else
+						{
+							data.CurApexS=apexIndex;
+							data.CurApexT=0;
+							gridApexes.CurrentRowIndex=data.GetApexIndexByApexID(apexIndex);
+						}
 					}
 					else
 					{
@@ -1441,8 +1456,9 @@ namespace Pelbevel.MyApp.NetProgramming
 					int line_Y2=((Point)tempLine[tempLine.Count-1]).Y;
 					int line_ApexS_Index=data.GetApexIDByCoordinate(line_X1,line_Y1);
 					int line_ApexT_Index=data.GetApexIDByCoordinate(line_X2,line_Y2);
-					// if the connection does not exist yet
-					if (data.GetEdgeIndexByApexID(line_ApexS_Index,line_ApexT_Index)==-1)
+					// if the connection does not exist yet, and does not end on its start apex
+					if (line_ApexS_Index!=line_ApexT_Index
+						&& data.GetEdgeIndexByApexID(line_ApexS_Index,line_ApexT_Index)==-1)
 					{
 						// create line apexs as assigned, as well as drawpointes
 						int ind=data.AddEdgeByApexID(line_ApexS_Index,line_ApexT_Index,0);
@@ -1518,7 +1534,11 @@ namespace Pelbevel.MyApp.NetProgramming
 			// set background from image file
 			if (DialogResult.OK==openFileDialog1.ShowDialog(this))
 			{
+				Image old=pictureBox1.Image;
 				pictureBox1.Image =System.Drawing.Image.FromFile(openFileDialog1.FileName);
+				// the image replaced lets its file go
+				if (old!=null)
+					old.Dispose();
 				
 				// reset the picture size
 				setPictureSize(pictureBox1.Image.Width,pictureBox1.Image.Height);
@@ -1530,7 +1550,10 @@ namespace Pelbevel.MyApp.NetProgramming
 		/// </summary>
 		private void menuBackgroundUnset_Click(object sender, System.EventArgs e)
 		{
+			Image old=pictureBox1.Image;
 			pictureBox1.Image=null;
+			if (old!=null)
+				old.Dispose();
 		}
 		
 		/// <summary>
@@ -1899,8 +1922,12 @@ namespace Pelbevel.MyApp.NetProgramming
 				if (ret==DialogResult.Yes)
 				{
 					// Choosing Yes saves and returns without opening, so the user must open again
-					// after saving. No or Cancel goes on to open and discards changes.
+					// after saving. No goes on to open and discards changes; Cancel keeps them.
 					menuSave_Click(sender,e);
+					return ;
+				}
+				else if (ret==DialogResult.Cancel)
+				{
 					return ;
 				}
 			}
@@ -1993,6 +2020,7 @@ namespace Pelbevel.MyApp.NetProgramming
 					// display size
 					pictureBox1.Width=data.Width;
 					pictureBox1.Height=data.Height;
+					setScrollBarSize();
 					pictureBox1.Invalidate();
 
 					// show the result
@@ -2001,6 +2029,9 @@ namespace Pelbevel.MyApp.NetProgramming
 				}
 				catch (Exception ex)
 				{
+					// the network in hand is kept, so the grids go back to its tables
+					gridApexes.DataSource=data.GetTable("Apexes");
+					gridEdges.DataSource=data.GetTable("Edges");
 					MessageBox.Show(ex.Message);
 					// The cursor is also restored in finally, so this line and the finally block
 					// both reset it.
@@ -2029,6 +2060,11 @@ namespace Pelbevel.MyApp.NetProgramming
 				if (ret==DialogResult.Yes)
 				{
 					menuSave_Click(sender,e);
+					return ;
+				}
+				else if (ret==DialogResult.Cancel)
+				{
+					// Cancel keeps the network
 					return ;
 				}
 			}
@@ -2068,7 +2104,8 @@ namespace Pelbevel.MyApp.NetProgramming
 			Draw(e.Graphics);
 
 			// Pages go left to right, then down. curPageRow and curPageCol persist between calls,
-			// so they must be reset to zero before each print or preview.
+			// and go back to zero after the last page, so that the next print starts at the first
+			// page, also from the print button of the preview.
 			curPageCol++;
 			if (curPageCol>=colPages)
 			{
@@ -2079,6 +2116,8 @@ namespace Pelbevel.MyApp.NetProgramming
 			if (curPageRow>=rowPages)
 			{
 				e.HasMorePages=false;
+				curPageRow=0;
+				curPageCol=0;
 			}
 			else
 			{
@@ -2091,8 +2130,7 @@ namespace Pelbevel.MyApp.NetProgramming
 		/// </summary>
 		private void menuPrintPreview_Click(object sender, System.EventArgs e)
 		{
-			// These counters are reset here because pd_PrintPage advances them across calls and
-			// never clears them itself.
+			// These counters are reset here too, for a print that stopped before its last page.
 			curPageRow=0;
 			curPageCol=0;
 			
@@ -2163,6 +2201,8 @@ namespace Pelbevel.MyApp.NetProgramming
 				{
 					menuSave_Click(sender,e);
 				}
+				// Cancel, or no file chosen to save to, keeps the window and the network
+				e.Cancel=ret!=DialogResult.No && data.Modified;
 			}
 		}
 		#endregion
@@ -2178,7 +2218,8 @@ namespace Pelbevel.MyApp.NetProgramming
 			if (!data.WithArrow)	
 			{				
 				// get curent edgID
-				if (curEdgeRow>=0)
+				// a row that is gone (edges removed, a smaller file opened) has no weight to copy
+				if (curEdgeRow>=0 && curEdgeRow<data.DS.Tables["Edges"].Rows.Count)
 				{
 					// When the grid's current row changes, curEdgeRow still holds the row just
 					// left. Its weight is copied to the reverse edge so that both directions of an

@@ -768,12 +768,14 @@ namespace Pelbevel.MyApp.NetProgramming
 			{
 				Font f=new Font("Arial",8);
 				this._gc.DrawString(apexID.ToString(),f,Brushes.Black,ToScreenX(x-14),ToScreenY(y-16));
+				f.Dispose();
 			}
 			//如果这个顶点将要变化位置，需要画一个小圈表示
 			if(apexID>0 && apexID==Convert.ToInt32(_ds.Tables["Parameters"].Rows[0]["ApexIDToMove"]))
 			{
 				_gc.DrawEllipse(Pens.Blue,ToScreenX(x-2),ToScreenY(y-2),5,5);
 			}
+			apexPen.Dispose();
 		}
 
 		//绘所有的顶点
@@ -808,6 +810,7 @@ namespace Pelbevel.MyApp.NetProgramming
 				else
 					edgePen=new Pen(Brushes.Black,1.0f);
 				DrawEdgeByEdgeIndex(i,edgePen,double.NaN);
+				edgePen.Dispose();
 			}
 		}
 
@@ -857,6 +860,7 @@ namespace Pelbevel.MyApp.NetProgramming
 				_gc.DrawString(_ds.Tables["ResultApexes"].Rows[i]["Result1"].ToString(),
 					f,Brushes.Blue,ToScreenX(x+14),ToScreenY(y-16));
 				this._gc.DrawLine(Pens.Blue,ToScreenX(x+14),ToScreenY(y-1),ToScreenX(x+28),ToScreenY(y-1));
+				f.Dispose();
 			}
 		}
 		//显示最早开始时间和最晚开始时间
@@ -877,6 +881,7 @@ namespace Pelbevel.MyApp.NetProgramming
 				
 				_gc.DrawString(_ds.Tables["ResultApexes"].Rows[i]["Result2"].ToString(),
 					f,Brushes.Blue,ToScreenX(x+14),ToScreenY(y+1));
+				f.Dispose();
 			}
 		}
 
@@ -963,6 +968,7 @@ namespace Pelbevel.MyApp.NetProgramming
 				Pen arrowPen=new Pen(pen.Color,4);
 				if(InDrawRange(xArrow,yArrow) || InDrawRange(x3,y3))
 					_gc.DrawLine(arrowPen,ToScreenX(xArrow),ToScreenY(yArrow),ToScreenX(x3),ToScreenY(y3));
+				arrowPen.Dispose();
 			}
 			//绘权值
 			if (ShowEdgeString || (ShowResult && !double.IsNaN(w)))
@@ -1015,6 +1021,7 @@ namespace Pelbevel.MyApp.NetProgramming
 							f,Brushes.Brown,ToScreenX(xPoint-20),ToScreenY(yPoint-10));
 					}
 				}
+				f.Dispose();
 			}
 		}
 
@@ -1313,6 +1320,7 @@ namespace Pelbevel.MyApp.NetProgramming
 					Convert.ToInt32(_ds.Tables["ResultEdges1"].Rows[i]["EdgeID"]));
 				DrawEdgeByEdgeIndex(index,p,Convert.ToDouble(_ds.Tables["ResultEdges1"].Rows[i]["Result"]));
 			}
+			p.Dispose();
 		}
 		//画网络结果2
 		private void DrawResultEdges2()
@@ -1345,9 +1353,19 @@ namespace Pelbevel.MyApp.NetProgramming
 		{
 			// Loading replaces the whole DataSet, schema included, from the file's inline schema.
 			// Save writes that schema with WriteSchema, so the two go together.
+			// A file that is no saved network leaves the network in hand as it was.
+			DataSet ds=_ds;
 			_ds=new DataSet();
-			_ds.ReadXml(fileName,XmlReadMode.ReadSchema);
-			SetAllow();
+			try
+			{
+				_ds.ReadXml(fileName,XmlReadMode.ReadSchema);
+				SetAllow();
+			}
+			catch
+			{
+				_ds=ds;
+				throw;
+			}
 			Modified=false;
 		}
 
