@@ -152,19 +152,18 @@ namespace Pelbevel.MyMath.NetProgramming {
 			bool [] flag = new bool[_g.Rows];
 			flag[0] = true;
 
-			ArrayList stack = new ArrayList();
-			stack.Add(0);
+			ArrayList queue = new ArrayList();
+			queue.Add(0);
 			
-			while(stack.Count>0) {
-				// Items are taken from the front of the list, so this runs as a breadth-first
-				// queue despite the name.
-				int i = Convert.ToInt32(stack[0]);
-				stack.RemoveAt(0);
+			while(queue.Count>0) {
+				// Items are taken from the front of the list, so the search runs breadth-first.
+				int i = Convert.ToInt32(queue[0]);
+				queue.RemoveAt(0);
 				for(int j=0;j<_g.Cols;j++) {
 					if(!double.IsNaN(_g[i,j]) || !double.IsNaN(_g[j,i])) {
 						if(!flag[j]) {
 							flag[j] = true;
-							stack.Add(j);
+							queue.Add(j);
 						}
 					}
 				}
@@ -183,12 +182,12 @@ namespace Pelbevel.MyMath.NetProgramming {
 		/// <summary>
 		/// 点的出度
 		/// </summary>
-		/// <param name="vetex">给定的顶点</param>
+		/// <param name="vertex">给定的顶点</param>
 		/// <returns>顶点的出度</returns>
-		public int OutDegree(int vetex) {
+		public int OutDegree(int vertex) {
 			int sum = 0;
 			for(int j=0;j<_g.Cols;j++) {
-				if(j!=vetex && !double.IsNaN(_g[vetex,j]))
+				if(j!=vertex && !double.IsNaN(_g[vertex,j]))
 					sum++;
 			}
 
@@ -198,12 +197,12 @@ namespace Pelbevel.MyMath.NetProgramming {
 		/// <summary>
 		/// 点的入度
 		/// </summary>
-		/// <param name="vetex">给定的顶点</param>
+		/// <param name="vertex">给定的顶点</param>
 		/// <returns>顶点的入度</returns>
-		public int InDegree(int vetex) {
+		public int InDegree(int vertex) {
 			int sum = 0;
 			for(int j=0;j<_g.Cols;j++) {
-				if(j!=vetex && !double.IsNaN(_g[j,vetex]))
+				if(j!=vertex && !double.IsNaN(_g[j,vertex]))
 					sum++;
 			}
 
@@ -213,10 +212,10 @@ namespace Pelbevel.MyMath.NetProgramming {
 		/// <summary>
 		/// 点的度
 		/// </summary>
-		/// <param name="vetex">顶点</param>
+		/// <param name="vertex">顶点</param>
 		/// <returns>顶点的度</returns>
-		public int Degree(int vetex) {
-			return InDegree(vetex) + OutDegree(vetex);
+		public int Degree(int vertex) {
+			return InDegree(vertex) + OutDegree(vertex);
 		}
 		#endregion
 
@@ -261,11 +260,11 @@ namespace Pelbevel.MyMath.NetProgramming {
 				for(int i=0;i<_g.Rows;i++) {
 					for(int j=0;j<_g.Cols;j++) {
 						if(!double.IsNaN(_g[i,j]) && i!=j) {
-							Edge	egde = new Edge();
-							egde.Src = i;
-							egde.Dest = j;
-							egde.weight = _g[i,j];
-							res.Add(egde);
+							Edge	edge = new Edge();
+							edge.Src = i;
+							edge.Dest = j;
+							edge.weight = _g[i,j];
+							res.Add(edge);
 						}
 					}
 				}
@@ -273,11 +272,11 @@ namespace Pelbevel.MyMath.NetProgramming {
 				for(int i=0;i<_g.Rows-1;i++) {
 					for(int j=i+1;j<_g.Cols;j++) {
 						if(!double.IsNaN(_g[i,j])) {
-							Edge	egde = new Edge();
-							egde.Src = i;
-							egde.Dest = j;
-							egde.weight = _g[i,j];
-							res.Add(egde);
+							Edge	edge = new Edge();
+							edge.Src = i;
+							edge.Dest = j;
+							edge.weight = _g[i,j];
+							res.Add(edge);
 						}
 					}
 				}
@@ -636,9 +635,9 @@ namespace Pelbevel.MyMath.NetProgramming {
 			}
 			earlyTime[src] = 0.0;
 
-			ArrayList	stack = new ArrayList();
+			ArrayList	queue = new ArrayList();
 
-			stack.Insert(0,src);
+			queue.Insert(0,src);
 
 			int	apex;
 
@@ -646,16 +645,16 @@ namespace Pelbevel.MyMath.NetProgramming {
 			int	count =  ApexCount*ApexCount, j;
 
 			// 求得最早开工时间
-			while(stack.Count>0) {
+			while(queue.Count>0) {
 				count--;							// 计数器减一
 
 				if(count<0) {						// 如果该值为负则说明存在着回路
 					return false;
 				}
 
-				apex = (int)stack[0];				// 取得一个顶点
+				apex = (int)queue[0];				// 取得一个顶点
 				
-				stack.RemoveAt(0);					// 并将该顶点移除
+				queue.RemoveAt(0);					// 并将该顶点移除
 
 				for(j=0;j<ApexCount;j++) {
 					if(j==apex)
@@ -670,8 +669,8 @@ namespace Pelbevel.MyMath.NetProgramming {
 						// time when it is popped. Vertices wait in the order they come, so an
 						// acyclic graph takes at most ApexCount*ApexCount pops, while a loop
 						// keeps pushing until the counter runs out.
-						if(!InStack(stack,j))
-							stack.Add(j);
+						if(!InQueue(queue,j))
+							queue.Add(j);
 					}
 				}
 			}
@@ -683,21 +682,21 @@ namespace Pelbevel.MyMath.NetProgramming {
 			// latest times then flow backwards along incoming edges.
 			lateTime[dest] = earlyTime[dest];
 
-			stack.Insert(0,dest);
+			queue.Insert(0,dest);
 
 			// The same counter finds a loop among the vertices that lead to dest.
 			count = ApexCount*ApexCount;
 
 			// 求得最晚开工时间
-			while(stack.Count>0) {
+			while(queue.Count>0) {
 				count--;							// 计数器减一
 
 				if(count<0) {						// 如果该值为负则说明存在着回路
 					return false;
 				}
 
-				apex = (int)stack[0];				// 取得一个顶点
-				stack.RemoveAt(0);
+				apex = (int)queue[0];				// 取得一个顶点
+				queue.RemoveAt(0);
 
 				for(j=0;j<ApexCount;j++) {
 					if(j==apex)
@@ -708,8 +707,8 @@ namespace Pelbevel.MyMath.NetProgramming {
 						else
 							lateTime[j] = Math.Min(lateTime[j],lateTime[apex] - _g[j,apex]);
 
-						if(!InStack(stack,j))
-							stack.Add(j);
+						if(!InQueue(queue,j))
+							queue.Add(j);
 					}
 				}
 			}
@@ -748,14 +747,14 @@ namespace Pelbevel.MyMath.NetProgramming {
 		}
 
 		/// <summary>
-		/// 判断某一顶点是否存在于当前栈之中
+		/// 判断某一顶点是否存在于当前队列之中
 		/// </summary>
-		/// <param name="stack">当前的栈</param>
+		/// <param name="queue">当前的队列</param>
 		/// <param name="apex">判断的顶点</param>
-		/// <returns>如果当前栈中包含指定的顶点，则返回 true，否则返回 false</returns>
-		private bool	InStack(ArrayList stack,int apex) {
-			for(int i=0;i<stack.Count;i++) {
-				int v = (int)stack[i];
+		/// <returns>如果当前队列中包含指定的顶点，则返回 true，否则返回 false</returns>
+		private bool	InQueue(ArrayList queue,int apex) {
+			for(int i=0;i<queue.Count;i++) {
+				int v = (int)queue[i];
 				if(v == apex)
 					return true;
 			}
