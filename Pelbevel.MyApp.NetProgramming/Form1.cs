@@ -1080,7 +1080,7 @@ namespace Pelbevel.MyApp.NetProgramming
 		}
 		
 		/// <summary>
-		/// draw tmpPoints, the point that have been clicked, but not all apexes clicked yet
+		/// draw tempLine, the points that have been clicked, but not all apexes clicked yet
 		/// drawing in pink
 		/// </summary>
 		/// <param name="gc"></param>
@@ -1363,30 +1363,30 @@ namespace Pelbevel.MyApp.NetProgramming
 			else if (btnSelect.Pushed 
 				&&(MouseButtons.Left==e.Button))
 			{
-				int apexIndex=data.GetApexIDByCoordinate(e.X,e.Y);
-				if (apexIndex>0)
+				int apexID=data.GetApexIDByCoordinate(e.X,e.Y);
+				if (apexID>0)
 				{
 					// if 1 is clicked, then select 2, 
 					// if the edge does not exist, only select the 2nd apex
 					if (data.CurApexS>0)
 					{
-						int edgeIndex=data.GetEdgeIndexByApexID(data.CurApexS,apexIndex);
+						int edgeIndex=data.GetEdgeIndexByApexID(data.CurApexS,apexID);
 						if (edgeIndex!=-1)
 						{
-							data.CurApexT=apexIndex;
+							data.CurApexT=apexID;
 							gridEdges.CurrentRowIndex=edgeIndex;
 						}
 						else
 						{
-							data.CurApexS=apexIndex;
+							data.CurApexS=apexID;
 							data.CurApexT=0;
-							gridApexes.CurrentRowIndex=data.GetApexIndexByApexID(apexIndex);
+							gridApexes.CurrentRowIndex=data.GetApexIndexByApexID(apexID);
 						}
 					}
 					else
 					{
-						data.CurApexS=apexIndex;
-						gridApexes.CurrentRowIndex=data.GetApexIndexByApexID(apexIndex);
+						data.CurApexS=apexID;
+						gridApexes.CurrentRowIndex=data.GetApexIndexByApexID(apexID);
 					}
 				}
 				pictureBox1.Invalidate();
@@ -1406,18 +1406,18 @@ namespace Pelbevel.MyApp.NetProgramming
 			// move an apex 
 			else if(btnMoveApex.Pushed && (MouseButtons.Left==e.Button))
 			{
-				int apexIndex_move=data.GetApexIDByCoordinate(e.X,e.Y);
+				int apexID_move=data.GetApexIDByCoordinate(e.X,e.Y);
 				// Moving takes two clicks: the first on an apex picks it, and the second in empty
 				// space places it. A second click on another apex picks that apex instead.
-				if (apexIndex_move<=0
+				if (apexID_move<=0
 					&& data.ApexIDToMove>0)
 				{
 					data.SetApexByApexID(data.ApexIDToMove,e.X,e.Y);
 					data.ApexIDToMove=0;
 				}
-				else if (apexIndex_move>0)
+				else if (apexID_move>0)
 				{
-					data.ApexIDToMove=apexIndex_move;
+					data.ApexIDToMove=apexID_move;
 				}
 				data.CurApexS=0;
 				data.CurApexT=0;
@@ -1431,22 +1431,22 @@ namespace Pelbevel.MyApp.NetProgramming
 				data.CurApexS=0;
 				data.CurApexT=0;
 				data.ApexIDToMove=0;
-				int apexIndex_draw=data.GetApexIDByCoordinate(e.X,e.Y);
+				int apexID_draw=data.GetApexIDByCoordinate(e.X,e.Y);
 				//if no line drawn yet and draw in an apex
-				if (tempLine.Count==0 && apexIndex_draw>=0)
+				if (tempLine.Count==0 && apexID_draw>=0)
 				{
 					tempLine.Add(new Point(e.X,e.Y));
 				}
 				// if some lines have been drawn and draw not in an apex
 				// add an intermediate point to the line
-				else if (tempLine.Count>0 && apexIndex_draw==-1)
+				else if (tempLine.Count>0 && apexID_draw==-1)
 				{
 					tempLine.Add(new Point(e.X,e.Y));
 				}
 				// if some lines have been drawn and draw in an apex 
 				// and not in the same apex as the startting point
 				// create a new arc 
-				else if (tempLine.Count>0 && apexIndex_draw>=0)
+				else if (tempLine.Count>0 && apexID_draw>=0)
 				{
 					tempLine.Add(new Point(e.X,e.Y));
 
@@ -1454,14 +1454,14 @@ namespace Pelbevel.MyApp.NetProgramming
 					int line_Y1=((Point)tempLine[0]).Y;
 					int line_X2=((Point)tempLine[tempLine.Count-1]).X;
 					int line_Y2=((Point)tempLine[tempLine.Count-1]).Y;
-					int line_ApexS_Index=data.GetApexIDByCoordinate(line_X1,line_Y1);
-					int line_ApexT_Index=data.GetApexIDByCoordinate(line_X2,line_Y2);
+					int line_ApexS_ID=data.GetApexIDByCoordinate(line_X1,line_Y1);
+					int line_ApexT_ID=data.GetApexIDByCoordinate(line_X2,line_Y2);
 					// if the connection does not exist yet, and does not end on its start apex
-					if (line_ApexS_Index!=line_ApexT_Index
-						&& data.GetEdgeIndexByApexID(line_ApexS_Index,line_ApexT_Index)==-1)
+					if (line_ApexS_ID!=line_ApexT_ID
+						&& data.GetEdgeIndexByApexID(line_ApexS_ID,line_ApexT_ID)==-1)
 					{
 						// create line apexs as assigned, as well as drawpointes
-						int ind=data.AddEdgeByApexID(line_ApexS_Index,line_ApexT_Index,0);
+						int ind=data.AddEdgeByApexID(line_ApexS_ID,line_ApexT_ID,0);
 						// tempLine.Count-2 consists of the line's drawpoints
 						Point[] drawpoints1=new Point[tempLine.Count-2];
 						for (int i=1;i<tempLine.Count-1;i++)
@@ -1475,9 +1475,9 @@ namespace Pelbevel.MyApp.NetProgramming
 						// if without direction, add the reversed arc
 						// draw the second arc
 						if(!data.WithArrow 
-							&& data.GetEdgeIndexByApexID(line_ApexT_Index,line_ApexS_Index)==-1)
+							&& data.GetEdgeIndexByApexID(line_ApexT_ID,line_ApexS_ID)==-1)
 						{
-							ind=data.AddEdgeByApexID(line_ApexT_Index,line_ApexS_Index,0);
+							ind=data.AddEdgeByApexID(line_ApexT_ID,line_ApexS_ID,0);
 							// tempLine.Count-2 pairs form the line's drawpoints
 							Point[] drawpoints2=new Point[tempLine.Count-2];
 							// The second arc runs the opposite way, so its intermediate points are
@@ -1502,10 +1502,10 @@ namespace Pelbevel.MyApp.NetProgramming
 			else if (btnStartApex.Pushed && (MouseButtons.Left==e.Button))
 			{
 				data.ApexIDToMove=0;
-				int start_ApexIndex=data.GetApexIDByCoordinate(e.X,e.Y);
-				if (start_ApexIndex>0)
+				int start_ApexID=data.GetApexIDByCoordinate(e.X,e.Y);
+				if (start_ApexID>0)
 				{
-					data.StartApexID=start_ApexIndex;
+					data.StartApexID=start_ApexID;
 				}
 				pictureBox1.Invalidate();
 				return ;
@@ -1514,11 +1514,11 @@ namespace Pelbevel.MyApp.NetProgramming
 			else if (btnEndApex.Pushed && (MouseButtons.Left==e.Button))
 			{
 				data.ApexIDToMove=0;
-				int end_ApexIndex=data.GetApexIDByCoordinate(e.X,e.Y);
+				int end_ApexID=data.GetApexIDByCoordinate(e.X,e.Y);
 				// The end apex may not coincide with the start apex.
-				if (end_ApexIndex>0 && end_ApexIndex!=data.StartApexID)
+				if (end_ApexID>0 && end_ApexID!=data.StartApexID)
 				{
-					data.EndApexID=end_ApexIndex;
+					data.EndApexID=end_ApexID;
 				}
 				pictureBox1.Invalidate();
 				return;
@@ -1903,9 +1903,9 @@ namespace Pelbevel.MyApp.NetProgramming
 		/// <returns></returns>
 		private string GetCurrentDirectory()
 		{
-			string fileName=System.Windows.Forms.Application.ExecutablePath;
-			int pos=fileName.LastIndexOf(Path.DirectorySeparatorChar);			
-			return fileName.Substring(0,pos);
+			string path=System.Windows.Forms.Application.ExecutablePath;
+			int pos=path.LastIndexOf(Path.DirectorySeparatorChar);			
+			return path.Substring(0,pos);
 		}
 
 		/// <summary>

@@ -793,19 +793,19 @@ namespace Pelbevel.MyApp.NetProgramming
 			//绘每一条边
 			for(int i=0;i<_ds.Tables["Edges"].Rows.Count;i++)
 			{
-				int x=Convert.ToInt32(_ds.Tables["Edges"].Rows[i]["Src"]);
-				int y=Convert.ToInt32(_ds.Tables["Edges"].Rows[i]["Dest"]);
-				//如果x、y作为起点终点的一条边没画，且到路径中没有y、x的边，则不画这条边
-				if(x>y && !WithArrow)
+				int apexS=Convert.ToInt32(_ds.Tables["Edges"].Rows[i]["Src"]);
+				int apexT=Convert.ToInt32(_ds.Tables["Edges"].Rows[i]["Dest"]);
+				//如果apexS、apexT作为起点终点的一条边没画，且到路径中没有apexT、apexS的边，则不画这条边
+				if(apexS>apexT && !WithArrow)
 				{
-					DataRow[] ro=_ds.Tables["Edges"].Select("Src="+y.ToString()+" and Dest="+x.ToString());
-					//如果y、x表示的边已经存在，则不画，因为不带箭头测时候是要求权值相等的
+					DataRow[] ro=_ds.Tables["Edges"].Select("Src="+apexT.ToString()+" and Dest="+apexS.ToString());
+					//如果apexT、apexS表示的边已经存在，则不画，因为不带箭头测时候是要求权值相等的
 					if(ro.Length>0)
 						continue;
 				}
 				Pen edgePen;
-				if(x==Convert.ToInt32(_ds.Tables["Parameters"].Rows[0]["CurApexS"]) 
-					&& y==Convert.ToInt32(_ds.Tables["Parameters"].Rows[0]["CurApexT"]))
+				if(apexS==Convert.ToInt32(_ds.Tables["Parameters"].Rows[0]["CurApexS"]) 
+					&& apexT==Convert.ToInt32(_ds.Tables["Parameters"].Rows[0]["CurApexT"]))
 					edgePen=new Pen(Brushes.Blue,1.0f);
 				else
 					edgePen=new Pen(Brushes.Black,1.0f);
@@ -902,10 +902,10 @@ namespace Pelbevel.MyApp.NetProgramming
 			int apexS=Convert.ToInt32(_ds.Tables["Edges"].Rows[index]["Src"]);
 			int apexT=Convert.ToInt32(_ds.Tables["Edges"].Rows[index]["Dest"]);
 			//得到两点的中心坐标
-			int edgeS=GetApexIndexByApexID(apexS);
-			int edgeT=GetApexIndexByApexID(apexT);
-			x1=Convert.ToInt32(_ds.Tables["Apexes"].Rows[edgeS]["x"]);
-			y1=Convert.ToInt32(_ds.Tables["Apexes"].Rows[edgeS]["y"]);
+			int indexS=GetApexIndexByApexID(apexS);
+			int indexT=GetApexIndexByApexID(apexT);
+			x1=Convert.ToInt32(_ds.Tables["Apexes"].Rows[indexS]["x"]);
+			y1=Convert.ToInt32(_ds.Tables["Apexes"].Rows[indexS]["y"]);
 			//保留起点的位置，用来画网上的权值
 			x0=x1;
 			y0=y1;
@@ -938,8 +938,8 @@ namespace Pelbevel.MyApp.NetProgramming
 				y1=y2;
 			}
 			//绘最后一点的直线
-			x2=Convert.ToInt32(_ds.Tables["Apexes"].Rows[edgeT]["x"]);
-			y2=Convert.ToInt32(_ds.Tables["Apexes"].Rows[edgeT]["y"]);
+			x2=Convert.ToInt32(_ds.Tables["Apexes"].Rows[indexT]["x"]);
+			y2=Convert.ToInt32(_ds.Tables["Apexes"].Rows[indexT]["y"]);
 			// The end of the last segment is pulled back from the target centre by APEXRESOLUTION
 			// toward the previous point, so the line and arrow stop on the target circle instead
 			// of at its centre.
@@ -1178,14 +1178,14 @@ namespace Pelbevel.MyApp.NetProgramming
 			Edges edgesInMinCut=new Edges(WithArrow);
 			Edges edgesWithFlow=new Edges(WithArrow);
 			//求得最大流
-			double f=graphics.GetMaxFlow(startApex,endApex,out edgesInMinCut,out edgesWithFlow);
+			double f=graphics.GetMaxFlow(startApex,endApex,out edgesWithFlow,out edgesInMinCut);
 			//保存到数据库中去
 			ClearResult();
-			ConvertEdges(edgesInMinCut,"ResultEdges1");
-			ConvertEdges(edgesWithFlow,"ResultEdges2");
+			ConvertEdges(edgesWithFlow,"ResultEdges1");
+			ConvertEdges(edgesInMinCut,"ResultEdges2");
 			this._ds.Tables["ResultHeader"].Rows[0]["ResultType"]=NPResultType.GetMaxFlow;
 			// For max flow, TotalValue1 is the flow value returned by the analysis, not a sum over
-			// ResultEdges1. TotalValue2 sums the flows stored on the edges.
+			// ResultEdges1. TotalValue2 sums the capacities of the edges in the cut.
 			this._ds.Tables["ResultHeader"].Rows[0]["TotalValue1"]=f;
 			CalculateTotalValue2();
 			this._ds.Tables["ResultHeader"].Rows[0]["Calculated"]=true;
@@ -1200,11 +1200,11 @@ namespace Pelbevel.MyApp.NetProgramming
 			int endApex=GetApexIndexByApexID(this.EndApexID);
 
 			VectorD earliestStart=new VectorD(this.ApexCount);
-			VectorD lastestStart=new VectorD(this.ApexCount);
+			VectorD latestStart=new VectorD(this.ApexCount);
 			Edges edgesInRoad=new Edges(WithArrow);
 			// If the analysis fails, the method returns before ClearResult, so the previous result
 			// and its Calculated flag are left untouched.
-			bool r=graphics.StartTime(startApex,endApex,out earliestStart,out lastestStart,out edgesInRoad);
+			bool r=graphics.StartTime(startApex,endApex,out earliestStart,out latestStart,out edgesInRoad);
 			if(r==false)return false;
 			ClearResult();
 			for(int i=0;i<earliestStart.Length;i++)
@@ -1213,7 +1213,7 @@ namespace Pelbevel.MyApp.NetProgramming
 				DataRow row=_ds.Tables["ResultApexes"].NewRow();
 				row["ApexID"]=apexID;
 				row["Result1"]=earliestStart[i];
-				row["Result2"]=lastestStart[i];
+				row["Result2"]=latestStart[i];
 				_ds.Tables["ResultApexes"].Rows.Add(row);
 			}
 			//保存边数据
