@@ -1222,7 +1222,7 @@ namespace Pelbevel.MyApp.NetProgramming
 				btnDrawApex.Pushed=false;
 				btnMoveApex.Pushed=false;
 				btnSelect.Pushed=false;
-				btnDrawLine.Pushed=false;;
+				btnDrawLine.Pushed=false;
 				btnStartApex.Pushed=false;
 			}
 			// delete an arc or an apex

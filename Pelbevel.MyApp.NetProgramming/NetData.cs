@@ -295,8 +295,7 @@ namespace Pelbevel.MyApp.NetProgramming
 			foreach (DataRow r in rows)
 			{
 				//如果有这样的顶点，返回ID号
-				int apexID=Convert.ToInt32(r[0]);
-				return apexID;
+				return Convert.ToInt32(r[0]);
 			}
 			//否则返回-1，说明当前位置没有顶点
 			return -1;
@@ -419,7 +418,7 @@ namespace Pelbevel.MyApp.NetProgramming
 				//如果找到了这条边
 				if(Convert.ToInt32(r["EdgeID"])==edgeID)
 				{
-					{return i;}
+					return i;
 				}
 			}
 			return -1;
@@ -854,7 +853,6 @@ namespace Pelbevel.MyApp.NetProgramming
 				int x=Convert.ToInt32(r["x"]);int y=Convert.ToInt32(r["y"]);
 				//如果不在绘图区内的边，都不画
 				if(InDrawRange(x,y)==false)continue;
-				int apexID=Convert.ToInt32(r["ApexID"]);
 
 				Font f=new Font("Arial",8);
 				_gc.DrawString(_ds.Tables["ResultApexes"].Rows[i]["Result1"].ToString(),
@@ -872,7 +870,6 @@ namespace Pelbevel.MyApp.NetProgramming
 				int x=Convert.ToInt32(r["x"]);int y=Convert.ToInt32(r["y"]);
 				//如果不在绘图区内的边，都不画
 				if(InDrawRange(x,y)==false)continue;
-				int apexID=Convert.ToInt32(r["ApexID"]);
 
 				Font f=new Font("Arial",8);
 				_gc.DrawString(_ds.Tables["ResultApexes"].Rows[i]["Result1"].ToString(),
@@ -1134,9 +1131,9 @@ namespace Pelbevel.MyApp.NetProgramming
 			for(int i=0;i<edges.Length;i++)
 			{
 				//得到这条边的头尾结点
-				int sApex=Convert.ToInt32(edges[i].Src);
-				int tApex=Convert.ToInt32(edges[i].Dest);
-				double w=Convert.ToDouble(edges[i].weight);
+				int sApex=edges[i].Src;
+				int tApex=edges[i].Dest;
+				double w=edges[i].weight;
 				//查找DataSet中的头尾结点ID
 				int sApexID=Convert.ToInt32(_ds.Tables["Apexes"].Rows[sApex][0]);
 				int tApexID=Convert.ToInt32(_ds.Tables["Apexes"].Rows[tApex][0]);
