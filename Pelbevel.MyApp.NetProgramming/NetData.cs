@@ -751,7 +751,7 @@ namespace Pelbevel.MyApp.NetProgramming
 			else
 				apexPen=new Pen(Brushes.Black,1.0f);
 			//绘图
-			_gc.DrawEllipse(apexPen,ToScreenX(x-5),ToScreenY(y-5),10,10);
+			_gc.DrawEllipse(apexPen,ToScreenX(x-APEXRESOLUTION),ToScreenY(y-APEXRESOLUTION),2*APEXRESOLUTION,2*APEXRESOLUTION);
 			//绘顶点上的标记
 			//如果是开始顶点，在圆内画一个实心点
 			if(apexID == Convert.ToInt32(_ds.Tables["Parameters"].Rows[0]["StartApexID"]))
@@ -759,8 +759,8 @@ namespace Pelbevel.MyApp.NetProgramming
 			//如果是结束顶点，在圆内画一个十字
 			else if(apexID == Convert.ToInt32(_ds.Tables["Parameters"].Rows[0]["EndApexID"]))
 			{
-				_gc.DrawLine(apexPen,ToScreenX(x-5),ToScreenY(y),ToScreenX(x+5),ToScreenY(y));
-				_gc.DrawLine(apexPen,ToScreenX(x),ToScreenY(y-5),ToScreenX(x),ToScreenY(y+5));
+				_gc.DrawLine(apexPen,ToScreenX(x-APEXRESOLUTION),ToScreenY(y),ToScreenX(x+APEXRESOLUTION),ToScreenY(y));
+				_gc.DrawLine(apexPen,ToScreenX(x),ToScreenY(y-APEXRESOLUTION),ToScreenX(x),ToScreenY(y+APEXRESOLUTION));
 			}
 			//顶点的ID标签
 			if(Convert.ToBoolean(_ds.Tables["Parameters"].Rows[0]["ShowApexString"]))
